@@ -55,7 +55,7 @@ public class HelpLvlController : MonoBehaviour
         Help2.SetActive(false);
         Help3.SetActive(false);
         Help4.SetActive(false);
-        Help4.SetActive(false);
+        Help5.SetActive(false);
 
         // Disable every control first so only the ones the current step enables remain usable.
         AccelBtn.GetComponent<Button>().interactable = false;
@@ -120,7 +120,7 @@ public class HelpLvlController : MonoBehaviour
         Help2.SetActive(false);
         Help3.SetActive(false);
         Help4.SetActive(false);
-        Help4.SetActive(false);
+        Help5.SetActive(false);
 
         Time.timeScale = 1;
 
