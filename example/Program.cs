@@ -41,7 +41,6 @@ public static class Program
 		}
 	}
 
-	/// <summary>Loads the main menu, with or without the ad manager.</summary>
 	public static MenuPageHandler Menu(bool ads)
 	{
 		SceneManager.LoadScene("MainMenu");
@@ -71,6 +70,7 @@ public static class Program
 		GameObject audio = new GameObject("Audio");
 		AudioClipManager sounds = audio.AddComponent<AudioClipManager>();
 		sounds.MusicSource = audio.AddComponent<AudioSource>();
+		sounds.MusicSource.loop = true;
 		sounds.EffectsSource = audio.AddComponent<AudioSource>();
 		sounds.BGClip = new AudioClip { name = "MenuMusic" };
 		sounds.ButtonClip = new AudioClip { name = "ButtonClick" };

@@ -70,8 +70,9 @@ namespace UnityEngine
 	public class AudioSource : Component
 	{
 		public AudioClip clip;
+		public bool loop;
 
-		public void Play() => Debug.Log("Play " + clip.name);
+		public void Play() => Debug.Log("Play " + clip.name + (loop ? " (loop)" : ""));
 	}
 
 	public static class Debug
