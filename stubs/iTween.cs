@@ -20,14 +20,17 @@ public class iTween : MonoBehaviour
 		return hash;
 	}
 
-	public static void ValueTo(GameObject target, Hashtable args) =>
-		Add(target, args, v => target.SendMessage((string)args["onupdate"], Lerp(Number(args, "from"), Number(args, "to"), v)));
+	public static void ValueTo(GameObject target, Hashtable args)
+	{
+		float from = Number(args, "from"), to = Number(args, "to");
+		Add(target, args, v => target.SendMessage((string)args["onupdate"], Lerp(from, to, v)));
+	}
 
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
 		Transform t = target.transform;
-		Vector3 a = t.localPosition;
-		Add(target, args, v => t.localPosition = new Vector3(Lerp(a.x, Number(args, "x"), v), Lerp(a.y, Number(args, "y"), v), a.z));
+		Vector3 a = t.localPosition, b = new Vector3(Number(args, "x"), Number(args, "y"), a.z);
+		Add(target, args, v => t.localPosition = new Vector3(Lerp(a.x, b.x, v), Lerp(a.y, b.y, v), a.z));
 	}
 
 	public static void ScaleFrom(GameObject target, Hashtable args)
