@@ -23,7 +23,6 @@ public class MenuPageHandler : MonoBehaviour
 	/// </summary>
 	int OffsetX = 640;
 	int OffsetY = 360;
-    static AdManager.RewardVideoCallback rm;
 	// Use this for initialization
 	void Awake()
 	{
