@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class HelpTriggerHandler : MonoBehaviour
 {
-    public HelpTriggerHandler()
-    { }
-
     public void ShowHelp()
     {
         Debug.LogError("--------- Show Help");
